@@ -1,0 +1,14 @@
+using UnityEngine;
+
+
+
+/// <summary>
+/// Holds no logic of its own.
+/// </summary>
+public class ChallengeModeGameController : MonoBehaviour {
+	// Use this for initialization
+	void Start () {	}
+	
+	// Update is called once per frame
+	void Update () {	}
+}
