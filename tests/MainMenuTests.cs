@@ -1,0 +1,87 @@
+using UnityEngine;
+using UnityEngine.Audio;
+using Xunit;
+
+public class MainMenuTests
+{
+    static float Mixer(string name)
+    {
+        float value;
+        Assert.True(Play.Find("MainMenuController").GetComponent<MainMenuController>().MainMixer.GetFloat(name, out value));
+        return value;
+    }
+
+    [Fact]
+    public void StartAppliesTheSavedVolumesAndTutorial()
+    {
+        Scenes.Start();
+        PlayerPrefs.SetFloat("SetBGMVol", 0.5f);
+        PlayerPrefs.SetFloat("SetSFXVol", 1f);
+        PlayerPrefs.SetInt("Tut1", 1);
+        Engine.LoadScene("MainScreen");
+        Play.Wait(0.1f);
+        Assert.Equal(20f * Mathf.Log(0.5f), Mixer("BGMVol"), 3);
+        Assert.Equal(0f, Mixer("SFXVol"), 3);
+        Assert.True(GlobalGameVariables._Tutorial1Complete);
+        Play.NoErrors();
+    }
+
+    [Fact]
+    public void SettingsShowTheVolumesSetTheMixerAndSave()
+    {
+        Scenes.Start();
+        Play.Do("call MainMenuController ButtonSetting");
+        Assert.True(Play.Active("m_CanvasSetting"));
+        Assert.False(Play.Active("m_CanvasUtama"));
+        Assert.Equal(1f, Play.Get<UnityEngine.UI.Slider>("m_BGMVolumeSlider").value);
+        Play.Do("set m_SFXVolumeSlider 0.25");
+        Assert.Equal(20f * Mathf.Log(0.25f), Mixer("SFXVol"), 3);
+        Play.Do("call MainMenuController ButtonSettingClose");
+        Assert.True(Play.Active("m_CanvasUtama"));
+        Assert.Equal(0.25f, PlayerPrefs.GetFloat("SetSFXVol", 1f));
+        Assert.Equal(1f, PlayerPrefs.GetFloat("SetBGMVol", 0f));
+    }
+
+    [Fact]
+    public void ExitAsksAndQuits()
+    {
+        Scenes.Start();
+        Play.Do("call MainMenuController ButtonWantToExit");
+        Assert.True(Play.Active("m_CanvasExit"));
+        Assert.False(Play.Active("m_CanvasUtama"));
+        Play.Do("call MainMenuController ButtonCancelExit");
+        Assert.False(Play.Active("m_CanvasExit"));
+        Assert.True(Play.Active("m_CanvasUtama"));
+        Play.Do("call MainMenuController ButtonGoExit");
+        Assert.True(Engine.QuitRequested);
+    }
+
+    [Fact]
+    public void LeaderboardWithSignInRefusedShowsLoginFailedAndStopsTime()
+    {
+        Scenes.Start();
+        Play.Do("call MainMenuController DoLeaderboard");
+        Assert.True(Play.Active("m_CanvasMessageBox"));
+        Assert.Equal("Login failed", Play.Text("m_MessageBoxText"));
+        Assert.Equal(0f, Time.timeScale);
+        Play.Do("call MainMenuController ButtonHideMessageBox");
+        Assert.False(Play.Active("m_CanvasMessageBox"));
+        Assert.Equal(1f, Time.timeScale);
+    }
+
+    [Fact]
+    public void PlayShowsLoadingCyclesItsSpritesAndLoadsGamePlay()
+    {
+        Scenes.Start();
+        Sprite first = Play.Get<UnityEngine.UI.Image>("m_LoadingImage").sprite;
+        Play.Do("call MainMenuController GoPlay");
+        Assert.True(Play.Active("m_CanvasLoading"));
+        Play.Wait(0.2f);
+        Assert.Equal("MainScreen", Engine.SceneName);
+        Assert.NotSame(first, Play.Get<UnityEngine.UI.Image>("m_LoadingImage").sprite);
+        Play.Wait(0.5f);
+        Assert.Equal("GamePlay", Engine.SceneName);
+        Assert.True(Play.Active("m_LevelSelectorController"));
+        Play.NoErrors();
+    }
+}
