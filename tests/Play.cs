@@ -28,3 +28,57 @@ static class Play
     /// <summary>The script threw nothing while the frames ran.</summary>
     public static void NoErrors() { Assert.Empty(Engine.Errors); }
 }
+
+/// <summary>The steps a player takes to reach a story round.</summary>
+static class Story
+{
+    /// <summary>From a fresh main menu (with the given saved preferences) to the level select.</summary>
+    public static void ToLevelSelect(params (string, int)[] prefs)
+    {
+        Scenes.Start();
+        foreach ((string key, int value) in prefs) PlayerPrefs.SetInt(key, value);
+        Engine.LoadScene("MainScreen");
+        Play.Wait(0.1f);
+        Play.Do("call MainMenuController GoPlay");
+        Play.Wait(1f);
+    }
+
+    /// <summary>Picks the level and skips its intro.</summary>
+    public static void StartLevel(string level)
+    {
+        Play.Do("call m_LevelSelectorController GameModeSelectButton 1");
+        Play.Do("call m_LevelSelectorController EnvironmentSelectButton A");
+        Play.Do("call m_LevelSelectorController LevelSelectButton " + level);
+        Play.Wait(1f);
+        Play.Do("call MainGameController SkipIntroAnimation");
+        Play.Wait(0.2f);
+        Play.Do("call MainGameController SkipIntroAnimation");
+        Play.Wait(0.5f);
+    }
+
+    /// <summary>Level A1 in play, its tutorial done before.</summary>
+    public static void PlayA1()
+    {
+        ToLevelSelect(("Tut1", 1));
+        StartLevel("A:1");
+        Play.Wait(1.5f);
+    }
+
+    /// <summary>A flick on the sensor, up by dy pixels in 0.1 s, then time for the throw and the next grab.</summary>
+    public static void Throw(float dx = 0f, float dy = 113f)
+    {
+        Play.Do("down m_FlickSensor 640 200");
+        Play.Wait(0.1f);
+        Play.Do(string.Format(System.Globalization.CultureInfo.InvariantCulture, "up m_FlickSensor {0} {1}", 640f + dx, 200f + dy));
+        Play.Wait(1.5f);
+    }
+
+    public static GameController Game { get { return GlobalGameVariables.m_GameController; } }
+
+    /// <summary>The weapon in the hand, or null.</summary>
+    public static WeaponScript Held()
+    {
+        Transform grab = Play.Find("m_LHandGrabPoint").transform;
+        return grab.childCount == 0 ? null : grab.GetChild(grab.childCount - 1).GetComponent<WeaponScript>();
+    }
+}
