@@ -52,6 +52,7 @@ public class GlobalGameVariables
 
 	public static void SubmitScore(int NewHighestScore)
 	{
+		Social.ReportScore(NewHighestScore, leaderboardID, (bool success) => { });
 	}
 
 

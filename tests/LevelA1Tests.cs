@@ -135,9 +135,7 @@ public class LevelA1Tests
     public void FullMeterWinsScoresAndUnlocksA2()
     {
         Story.PlayA1();
-        for (int i = 0; i < 8 && Story.Game.m_GameState != GameController.GameState.gsPlayWin; i++) Story.Throw();
-        Assert.Equal(GameController.GameState.gsPlayWin, Story.Game.m_GameState);
-        Play.Wait(5f);
+        Story.Win();
         Assert.True(Play.Active("m_GameWinPanel"));
         Assert.True(Play.Active("m_Star3"));
         int score = PlayerPrefs.GetInt("LevelPointA1", 0);

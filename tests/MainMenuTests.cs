@@ -1,5 +1,6 @@
+using System.Collections.Generic;
+using GooglePlayGames;
 using UnityEngine;
-using UnityEngine.Audio;
 using Xunit;
 
 public class MainMenuTests
@@ -64,9 +65,31 @@ public class MainMenuTests
         Assert.True(Play.Active("m_CanvasMessageBox"));
         Assert.Equal("Login failed", Play.Text("m_MessageBoxText"));
         Assert.Equal(0f, Time.timeScale);
+        Assert.Empty(PlayGamesPlatform.Instance.reportedScores);
         Play.Do("call MainMenuController ButtonHideMessageBox");
         Assert.False(Play.Active("m_CanvasMessageBox"));
         Assert.Equal(1f, Time.timeScale);
+    }
+
+    [Fact]
+    public void SignedInLeaderboardGetsTheTotalAndEachBetterWin()
+    {
+        Scenes.Start();
+        PlayGamesPlatform.Instance.signInAllowed = true;
+        Play.Do("call MainMenuController DoLeaderboard");
+        Assert.False(Play.Active("m_CanvasMessageBox"));
+        Assert.Equal(1, PlayGamesPlatform.Instance.leaderboardShown);
+        Assert.Equal(new KeyValuePair<string, long>(GlobalGameVariables.leaderboardID, 0), Assert.Single(PlayGamesPlatform.Instance.reportedScores));
+        Play.Do("call MainMenuController GoPlay");
+        Play.Wait(1f);
+        Story.StartLevel("A:1");
+        Play.Do("call LevelA1Controller TutorialOKButton");
+        Play.Wait(1.5f);
+        Story.Win();
+        long total = PlayerPrefs.GetInt("LevelPointA1", 0);
+        Assert.True(total > 0);
+        Assert.Equal(new KeyValuePair<string, long>(GlobalGameVariables.leaderboardID, total), PlayGamesPlatform.Instance.reportedScores[1]);
+        Play.NoErrors();
     }
 
     [Fact]

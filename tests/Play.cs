@@ -73,6 +73,14 @@ static class Story
         Play.Wait(1.5f);
     }
 
+    /// <summary>Throws until the meter is full, then waits for the win panel.</summary>
+    public static void Win()
+    {
+        for (int i = 0; i < 8 && Game.m_GameState != GameController.GameState.gsPlayWin; i++) Throw();
+        Assert.Equal(GameController.GameState.gsPlayWin, Game.m_GameState);
+        Play.Wait(5f);
+    }
+
     public static GameController Game { get { return GlobalGameVariables.m_GameController; } }
 
     /// <summary>The weapon in the hand, or null.</summary>
