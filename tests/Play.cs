@@ -52,7 +52,7 @@ static class Story
         Play.Wait(1f);
         Play.Do("call MainGameController SkipIntroAnimation");
         Play.Wait(0.2f);
-        Play.Do("call MainGameController SkipIntroAnimation");
+        if (level == "A:1") Play.Do("call MainGameController SkipIntroAnimation");
         Play.Wait(0.5f);
     }
 
@@ -79,6 +79,12 @@ static class Story
         for (int i = 0; i < 8 && Game.m_GameState != GameController.GameState.gsPlayWin; i++) Throw();
         Assert.Equal(GameController.GameState.gsPlayWin, Game.m_GameState);
         Play.Wait(5f);
+    }
+
+    /// <summary>Runs the frames until no more than that many seconds are left on the clock.</summary>
+    public static void WaitUntilLeft(float seconds)
+    {
+        while (Game.__TimeInSeconds > seconds) Engine.Step();
     }
 
     public static GameController Game { get { return GlobalGameVariables.m_GameController; } }
