@@ -96,3 +96,52 @@ static class Story
         return grab.childCount == 0 ? null : grab.GetChild(grab.childCount - 1).GetComponent<WeaponScript>();
     }
 }
+
+/// <summary>The steps a player takes in challenge mode.</summary>
+static class Challenge
+{
+    /// <summary>Challenge mode, unlocked, started from the level select.</summary>
+    public static void Start()
+    {
+        Story.ToLevelSelect(("LevelActB1", 1));
+        Play.Do("call m_LevelSelectorController GameModeSelectButton 2");
+        Play.Wait(1f);
+    }
+
+    public static bool Live(GameObject mouse)
+    {
+        return (mouse.CompareTag("LMouse") || mouse.CompareTag("BMouse")) && mouse.activeInHierarchy && !mouse.GetComponent<Animator>().GetBool("Mati");
+    }
+
+    /// <summary>Drags the shot pad so that the pointer lands on the screen point.</summary>
+    public static void Aim(Vector3 target)
+    {
+        Vector3 pointer = Play.Find("m_ShotPointer").transform.position;
+        Play.Do("down m_VirtualJoystick 640 360");
+        Play.Do(string.Format(System.Globalization.CultureInfo.InvariantCulture, "drag m_VirtualJoystick {0} {1}", 640f + (target.x - pointer.x) / 2f, 360f + (target.y - pointer.y) / 2f));
+        Engine.Step();
+        Play.Do("up m_VirtualJoystick 0 0");
+    }
+
+    /// <summary>Aims at the mouse as the player sees it and fires.</summary>
+    public static void Shoot(GameObject mouse)
+    {
+        Aim(Camera.main.WorldToScreenPoint(mouse.transform.position));
+        Play.Do("call m_GameController WeaponShotButton");
+        Play.Wait(0.2f);
+    }
+
+    /// <summary>Shoots every live mouse as it comes until the win.</summary>
+    public static void KillAll()
+    {
+        for (int i = 0; i < 3000 && Story.Game.m_GameState != GameController.GameState.gsPlayWin; i++)
+        {
+            GameObject mouse = null;
+            foreach (GameObject go in Engine.Objects)
+                if (Live(go)) { mouse = go; break; }
+            if (mouse != null) Shoot(mouse);
+            else Engine.Step();
+        }
+        Assert.Equal(GameController.GameState.gsPlayWin, Story.Game.m_GameState);
+    }
+}
