@@ -174,14 +174,7 @@ namespace UnityEngine
 
     public class Material : Object
     {
-        public Color color = Color.white;
-
-        public Material() { }
-        public Material(Material source) { name = source.name; color = source.color; }
-
         public void SetTexture(int nameID, Texture value) { }
-        public void SetFloat(string n, float value) { }
-        public void SetColor(string n, Color value) { }
     }
 
     public class Renderer : Component

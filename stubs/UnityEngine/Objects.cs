@@ -67,8 +67,6 @@ namespace UnityEngine
         public string tag = "Untagged";
         public int layer;
 
-        public GameObject() : this("New Game Object") { }
-
         public GameObject(string name, params Type[] components)
         {
             this.name = name;
@@ -161,7 +159,6 @@ namespace UnityEngine
 
         public bool CompareTag(string t) { return m_GameObject.CompareTag(t); }
         public T GetComponent<T>() { return m_GameObject.GetComponent<T>(); }
-        public Component GetComponent(Type type) { return m_GameObject.GetComponent(type); }
         public T GetComponentInChildren<T>() { return m_GameObject.GetComponentInChildren<T>(); }
     }
 
@@ -219,18 +216,10 @@ namespace UnityEngine
                 if (c.m_Owner == this && c.m_MethodName == methodName) c.m_Done = true;
         }
 
-        public void StopAllCoroutines()
-        {
-            foreach (Coroutine c in Engine.s_Coroutines)
-                if (c.m_Owner == this) c.m_Done = true;
-        }
-
         public void Invoke(string methodName, float time)
         {
             Engine.s_Invokes.Add(new Engine.PendingInvoke { m_Target = this, m_Method = methodName, m_Time = Time.time + time });
         }
-
-        public static void print(object message) { Debug.Log(message); }
     }
 
     [AttributeUsage(AttributeTargets.Field)]

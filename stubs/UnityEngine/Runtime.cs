@@ -12,8 +12,6 @@ namespace UnityEngine
         public static float time { get; private set; }
         public static float deltaTime { get; private set; }
         public static float unscaledTime { get; private set; }
-        public static float unscaledDeltaTime { get; private set; }
-        public static int frameCount { get; private set; }
 
         public static float timeScale
         {
@@ -23,15 +21,12 @@ namespace UnityEngine
 
         internal static void Reset()
         {
-            time = deltaTime = unscaledTime = unscaledDeltaTime = 0f;
-            frameCount = 0;
+            time = deltaTime = unscaledTime = 0f;
             s_TimeScale = 1f;
         }
 
         internal static void Advance(float dt)
         {
-            frameCount++;
-            unscaledDeltaTime = dt;
             unscaledTime += dt;
             deltaTime = dt * s_TimeScale;
             time += deltaTime;
@@ -46,7 +41,6 @@ namespace UnityEngine
     public struct Touch
     {
         public Vector2 position;
-        public int fingerId;
     }
 
     /// <summary>What the host hands on: the mouse position and the keys down this frame.</summary>
@@ -106,9 +100,6 @@ namespace UnityEngine
 
         public static void SetInt(string key, int value) { s_Values[key] = value; }
         public static void SetFloat(string key, float value) { s_Values[key] = value; }
-        public static bool HasKey(string key) { return s_Values.ContainsKey(key); }
-        public static void DeleteAll() { s_Values.Clear(); }
-        public static void Save() { }
     }
 
     public class AsyncOperation
@@ -158,7 +149,6 @@ namespace UnityEngine
     {
         public static void Log(object message) { Console.WriteLine(message); }
         public static void LogWarning(object message) { Console.WriteLine("Warning: " + message); }
-        public static void LogError(object message) { Console.Error.WriteLine("Error: " + message); }
     }
 
     public static class Application
