@@ -308,7 +308,7 @@ namespace UnityEngine
         internal static void StopCoroutines(GameObject go)
         {
             foreach (Coroutine c in s_Coroutines)
-                if (c.m_Owner.gameObject == go || ReferenceEquals(c.m_Owner.m_GameObject, go)) c.m_Done = true;
+                if (ReferenceEquals(c.m_Owner.m_GameObject, go)) c.m_Done = true;
         }
 
         /// <summary>OnEnable for a component that has just become active and enabled.</summary>
@@ -377,7 +377,7 @@ namespace UnityEngine
         internal static Object Clone(Object original, Transform parent, Vector3? position, Quaternion? rotation)
         {
             GameObject src = original is Component oc ? oc.gameObject : (GameObject)original;
-            Dictionary<Object, Object> map = new Dictionary<Object, Object>();
+            Dictionary<Object, Object> map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
             s_Cloning = true;
             GameObject root;
             try
