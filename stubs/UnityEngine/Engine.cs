@@ -459,7 +459,7 @@ namespace UnityEngine
                 foreach (object e in (IList)v) list.Add(MapValue(e, map));
                 return list;
             }
-            if (vt.IsGenericType && (vt.GetGenericTypeDefinition() == typeof(Dictionary<,>) || vt.GetGenericTypeDefinition() == typeof(HashSet<>)))
+            if (vt.IsGenericType && vt.GetGenericTypeDefinition() == typeof(Dictionary<,>))
                 return Activator.CreateInstance(vt, v);
             return v;
         }
