@@ -8,7 +8,7 @@ using UnityEngine;
 public class AIBoss : MonoBehaviour {
     public Transform m_WalkingTarget;
     Animation m_BosAnim;
-    bool m_Walking, m_Turning;
+    bool m_Walking, m_Turning, m_Idling;
     Vector3 m_StartWalkingPos, m_TargetWalkingPos;
     Quaternion m_StartTurningPos, m_TargetTurningPos;
     float m_WalkTime, m_WalkTimeTotal;
@@ -85,7 +85,9 @@ public class AIBoss : MonoBehaviour {
         if (IdleTime > 0)
         {
             m_BosAnim.Stop();
+            m_Idling = true;
             yield return new WaitForSeconds(IdleTime);
+            m_Idling = false;
             m_BosAnim.Play("boss_jalan");
         }
 
@@ -117,9 +119,9 @@ public class AIBoss : MonoBehaviour {
     {
         if (collision.transform.CompareTag("Weapon"))
         {
-            // Hits during a turn are ignored so a slip cannot restart walking before the turn's
-            // new leg is set up.
-            if (m_Turning) return;
+            // Hits while idling at a waypoint or during the turn after it are ignored so a slip
+            // cannot restart walking before the turn's new leg is set up.
+            if (m_Turning || m_Idling) return;
 
             switch (collision.transform.GetComponent<WeaponScript>().m_TouchEffect)
             {

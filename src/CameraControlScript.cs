@@ -40,10 +40,10 @@ public class CameraControlScript : MonoBehaviour, IPointerDownHandler, IPointerU
         {
             Vector3 inputPosition;
 
-            // Uses the touch indexed by the pointer id when that many touches exist; otherwise
-            // falls back to the mouse position.
-            if (Input.touchCount >= (m_Id + 1) && m_Id != -1) inputPosition = Input.touches[m_Id].position;
-            else inputPosition = Input.mousePosition;
+            // Uses the touch whose finger id is the pointer id; otherwise falls back to the mouse
+            // position.
+            inputPosition = Input.mousePosition;
+            foreach (Touch touch in Input.touches) if (touch.fingerId == m_Id) inputPosition = touch.position;
 
 
             // Offsets are relative to the drag start, not per frame: 100 px right with sensitivity

@@ -543,7 +543,7 @@ public class GameController : MonoBehaviour
         // Content height covers every icon: 3 weapons gives _CoordY = −170, so the height is 170.
         m_WeaponContentRT.sizeDelta = new Vector2(m_WeaponContentRT.sizeDelta.x, Mathf.Abs(_CoordY));
         _WeaponBagIsShowing = true;
-        StartCoroutine(ShowWeaponBag());
+        StartCoroutine("ShowWeaponBag");
 
         m_CurrentActiveWeapon = m_Weapons[0];
         CurrentWeaponIconScript = m_CurrentActiveWeapon.GetComponent<WeaponIconScript>();
@@ -1094,15 +1094,15 @@ public class GameController : MonoBehaviour
     public void SliderSetBGMVolume()
     {
         GlobalGameVariables.m_BGMVolume = m_BGMVolumeSlider.value;
-        // The mixer takes decibels; 20·log converts the linear slider value: 1 gives 0 dB, 0.5
-        // about −13.9 dB (Mathf.Log is the natural log). A value of 0 gives negative infinity.
-        MainMixer.SetFloat("BGMVol", Mathf.Log(GlobalGameVariables.m_BGMVolume) * 20);
+        // The mixer takes decibels; 20·log10 converts the linear slider value: 1 gives 0 dB, 0.5
+        // about −6 dB. A value of 0 gives negative infinity.
+        MainMixer.SetFloat("BGMVol", Mathf.Log10(GlobalGameVariables.m_BGMVolume) * 20);
     }
 
     public void SliderSetSFXVolume()
     {
         GlobalGameVariables.m_SFXVolume = m_SFXVolumeSlider.value;
-        MainMixer.SetFloat("SFXVol", Mathf.Log(GlobalGameVariables.m_SFXVolume) * 20);
+        MainMixer.SetFloat("SFXVol", Mathf.Log10(GlobalGameVariables.m_SFXVolume) * 20);
     }
 
     public void ButtonPurchase()
@@ -1120,17 +1120,17 @@ public class GameController : MonoBehaviour
     {
         if (_WeaponBagIsShowing)
         {
-            // Stopping by name only affects coroutines started with the string overload; these
-            // were started from an IEnumerator, so the running animation is not stopped.
+            // Stopping by name only affects coroutines started with the string overload, as every
+            // bag animation is, so the running one is stopped.
             StopCoroutine("ShowWeaponBag");
             _WeaponBagIsShowing = false;
-            StartCoroutine(HideWeaponBag());
+            StartCoroutine("HideWeaponBag");
         }
         else
         {
             StopCoroutine("HideWeaponBag");
             _WeaponBagIsShowing = true;
-            StartCoroutine(ShowWeaponBag());
+            StartCoroutine("ShowWeaponBag");
         }
     }
     #endregion
@@ -1349,7 +1349,7 @@ public class GameController : MonoBehaviour
             m_WeaponCount.text = sender.GetComponent<WeaponIconScript>().Count.ToString("n0");
             StartCoroutine(ChangeWeaponRoutine(m_CurrentActiveWeapon, sender));
             _WeaponBagIsShowing = false;
-            StartCoroutine(HideWeaponBag());
+            StartCoroutine("HideWeaponBag");
         }
     }
     #endregion
@@ -1381,7 +1381,7 @@ public class GameController : MonoBehaviour
         m_NewFoundWeapons[m_NewFoundWeapons.Count - 1] = _Weapon;
         m_WeaponContentRT.sizeDelta = new Vector2(m_WeaponContentRT.sizeDelta.x, Mathf.Abs(_CoordY - 55));
         _WeaponBagIsShowing = true;
-        StartCoroutine(ShowWeaponBag());
+        StartCoroutine("ShowWeaponBag");
 
         m_FoundNewItemImage.sprite = _Sender.GetComponent<EasterEgg>().m_DisplayImage;
         m_FoundNewItemName.sprite = _Sender.GetComponent<EasterEgg>().m_DisplayName;

@@ -56,11 +56,11 @@ public class GlobalGameVariables
 	}
 
 
-	public static bool AuthenticateScore()
+	public static bool AuthenticateScore(System.Action<bool> _OnAnswer = null)
 	{
 		bool retval = false;
 		// retval is true only if this callback has already run with success when the method
-		// returns.
+		// returns; sign-in may answer later, and _OnAnswer gets the answer whenever it comes.
 		Social.localUser.Authenticate((bool success) =>
 		{
 			if (success)
@@ -72,6 +72,7 @@ public class GlobalGameVariables
 			{
 				Debug.Log("Login Gagal....");
 			}
+			if (_OnAnswer != null) _OnAnswer(success);
 		});
 
 		return retval;
@@ -88,16 +89,20 @@ public class GlobalGameVariables
 		}
 
 		string retval = string.Empty;
-		if (AuthenticateScore())
+		// The leaderboard opens when sign-in succeeds, even after this method has returned.
+		AuthenticateScore((bool success) =>
 		{
-			SubmitScore(_GlobalTotalPoint);
-			Social.ShowLeaderboardUI();
-		}
-		else
-		{
-			// A non-empty string is the message for the caller to show.
-			retval = "Login failed";
-		}
+			if (success)
+			{
+				SubmitScore(_GlobalTotalPoint);
+				Social.ShowLeaderboardUI();
+			}
+			else
+			{
+				// A refusal that comes before the return is the message for the caller to show.
+				retval = "Login failed";
+			}
+		});
 
 		return retval;
 	}

@@ -53,11 +53,10 @@ public class MainMenuController : MonoBehaviour
 		GlobalGameVariables.m_SFXVolume = PlayerPrefs.GetFloat("SetSFXVol", 1f);
 		GlobalGameVariables._Tutorial1Complete = PlayerPrefs.GetInt("Tut1", 0) == 1;
 
-		// Turns a 0..1 linear volume into decibels using the natural log: 1 gives 0 dB and 0.5
-		// gives about -13.9. A value of 0 gives negative infinity, so the slider minimum should
-		// stay above 0.
-		MainMixer.SetFloat("BGMVol", Mathf.Log(GlobalGameVariables.m_BGMVolume) * 20f);
-		MainMixer.SetFloat("SFXVol", Mathf.Log(GlobalGameVariables.m_SFXVolume) * 20f);
+		// Turns a 0..1 linear volume into decibels: 1 gives 0 dB and 0.5 gives about -6. A value
+		// of 0 gives negative infinity, so the slider minimum should stay above 0.
+		MainMixer.SetFloat("BGMVol", Mathf.Log10(GlobalGameVariables.m_BGMVolume) * 20f);
+		MainMixer.SetFloat("SFXVol", Mathf.Log10(GlobalGameVariables.m_SFXVolume) * 20f);
 
 		m_AudioSource = GetComponent<AudioSource>();
 
@@ -128,13 +127,13 @@ public class MainMenuController : MonoBehaviour
 	public void SliderSetBGMVolume()
 	{
 		GlobalGameVariables.m_BGMVolume = m_BGMVolumeSlider.value;
-		MainMixer.SetFloat("BGMVol", Mathf.Log(GlobalGameVariables.m_BGMVolume) * 20f);
+		MainMixer.SetFloat("BGMVol", Mathf.Log10(GlobalGameVariables.m_BGMVolume) * 20f);
 	}
 
 	public void SliderSetSFXVolume()
 	{
 		GlobalGameVariables.m_SFXVolume = m_SFXVolumeSlider.value;
-		MainMixer.SetFloat("SFXVol", Mathf.Log(GlobalGameVariables.m_SFXVolume) * 20f);
+		MainMixer.SetFloat("SFXVol", Mathf.Log10(GlobalGameVariables.m_SFXVolume) * 20f);
 	}
 
 	/* Loading Async */

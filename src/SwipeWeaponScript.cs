@@ -33,6 +33,7 @@ public class SwipeWeaponScript : MonoBehaviour, IPointerDownHandler, IPointerUpH
 	{
 		if (m_Dragging)
 		{
+			m_Dragging = false;
 			GlobalGameVariables.m_GameController.ThrowWeapon(TouchStartPosition, eventData.position, m_StartTouchTime, Time.time);								
 		}
 	}

@@ -71,6 +71,18 @@ public class ChallengeTests
     }
 
     [Fact]
+    public void QuittingMidWaveStopsTheMice()
+    {
+        Challenge.Start();
+        Play.Wait(6f);
+        Play.Do("call m_GameController ButtonGamePause");
+        Play.Do("call m_GameController ButtonGameEnd true");
+        Play.Wait(20f);
+        Assert.DoesNotContain(Engine.Objects, go => go.CompareTag("LMouse") && go.activeInHierarchy);
+        Assert.True(Play.Active("m_LevelSelectorController"));
+    }
+
+    [Fact]
     public void MiceEatTheFoodUntilTheLoss()
     {
         Challenge.Start();

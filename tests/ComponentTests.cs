@@ -148,7 +148,7 @@ public class ComponentTests
         Scenes.Start();
         Engine.LoadScene("GamePlay");
         Engine.Step();
-        BossWalkPointScript a = Point("PointA", new Vector3(0f, 0f, 4f), 1f);
+        BossWalkPointScript a = Point("PointA", new Vector3(0f, 0f, 4f), 3f);
         BossWalkPointScript b = Point("PointB", new Vector3(4f, 0f, 4f), 0f);
         a.NextPoints = new[] { a.transform, b.transform };
         b.NextPoints = new[] { a.transform };
@@ -167,18 +167,18 @@ public class ComponentTests
         Vector3 stop = bossObject.transform.position;
         Assert.Null(anim.playing);
         Assert.Same(b.transform, boss.m_WalkingTarget);
+        GameObject early = Slip(stop);
         Engine.Run(0.5f);
         Assert.Equal(stop, bossObject.transform.position);
-        Engine.Run(0.9f);
+        Assert.True(early != null);
+        Assert.Null(anim.playing);
+        Engine.Run(2.5f);
         Assert.InRange(bossObject.transform.eulerAngles.y, 45f, 90f);
         Assert.Equal("boss_jalan", anim.playing);
         Engine.Run(0.5f);
         Assert.True(bossObject.transform.position.x > stop.x + 0.2f);
 
-        Vector3 at = bossObject.transform.position;
-        GameObject slip = Thrown("Sandal", "Weapon", at + new Vector3(0f, 0f, -2f), new Vector3(0f, 0f, 6f));
-        slip.AddComponent<AudioSource>();
-        slip.AddComponent<WeaponScript>().m_TouchEffect = WeaponScript.WeaponOnTouchEffect.wteSlip;
+        GameObject slip = Slip(bossObject.transform.position);
         Engine.Run(0.3f);
         Assert.True(slip == null);
         Assert.Equal("boss_kepleset", anim.playing);
@@ -189,6 +189,15 @@ public class ComponentTests
         Assert.Equal("boss_jalan", anim.playing);
         Assert.True(bossObject.transform.position.x > fallen.x);
         Play.NoErrors();
+    }
+
+    /// <summary>A slip weapon thrown to hit whatever stands at the point.</summary>
+    static GameObject Slip(Vector3 at)
+    {
+        GameObject slip = Thrown("Sandal", "Weapon", at + new Vector3(0f, 0f, -2f), new Vector3(0f, 0f, 6f));
+        slip.AddComponent<AudioSource>();
+        slip.AddComponent<WeaponScript>().m_TouchEffect = WeaponScript.WeaponOnTouchEffect.wteSlip;
+        return slip;
     }
 
     static BossWalkPointScript Point(string name, Vector3 position, float idle)

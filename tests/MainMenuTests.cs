@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using GooglePlayGames;
 using UnityEngine;
+using UnityEngine.SocialPlatforms;
 using Xunit;
 
 public class MainMenuTests
@@ -21,7 +22,7 @@ public class MainMenuTests
         PlayerPrefs.SetInt("Tut1", 1);
         Engine.LoadScene("MainScreen");
         Play.Wait(0.1f);
-        Assert.Equal(20f * Mathf.Log(0.5f), Mixer("BGMVol"), 3);
+        Assert.Equal(-6.021f, Mixer("BGMVol"), 3);
         Assert.Equal(0f, Mixer("SFXVol"), 3);
         Assert.True(GlobalGameVariables._Tutorial1Complete);
         Play.NoErrors();
@@ -36,7 +37,7 @@ public class MainMenuTests
         Assert.False(Play.Active("m_CanvasUtama"));
         Assert.Equal(1f, Play.Get<UnityEngine.UI.Slider>("m_BGMVolumeSlider").value);
         Play.Do("set m_SFXVolumeSlider 0.25");
-        Assert.Equal(20f * Mathf.Log(0.25f), Mixer("SFXVol"), 3);
+        Assert.Equal(-12.041f, Mixer("SFXVol"), 3);
         Play.Do("call MainMenuController ButtonSettingClose");
         Assert.True(Play.Active("m_CanvasUtama"));
         Assert.Equal(0.25f, PlayerPrefs.GetFloat("SetSFXVol", 1f));
@@ -69,6 +70,19 @@ public class MainMenuTests
         Play.Do("call MainMenuController ButtonHideMessageBox");
         Assert.False(Play.Active("m_CanvasMessageBox"));
         Assert.Equal(1f, Time.timeScale);
+    }
+
+    [Fact]
+    public void LeaderboardOpensWhenSignInAnswersAfterTheCall()
+    {
+        Scenes.Start();
+        LateSignIn late = new LateSignIn();
+        Social.Active = late;
+        Play.Do("call MainMenuController DoLeaderboard");
+        Assert.False(Play.Active("m_CanvasMessageBox"));
+        late.Answer();
+        Assert.Equal(1, late.m_Platform.leaderboardShown);
+        Assert.Single(late.m_Platform.reportedScores);
     }
 
     [Fact]
@@ -106,5 +120,25 @@ public class MainMenuTests
         Assert.Equal("GamePlay", Engine.SceneName);
         Assert.True(Play.Active("m_LevelSelectorController"));
         Play.NoErrors();
+    }
+}
+
+/// <summary>The Play Games platform with a sign-in that answers only when the test says, as a real one answers later.</summary>
+class LateSignIn : ISocialPlatform, ILocalUser
+{
+    public readonly PlayGamesPlatform m_Platform = PlayGamesPlatform.Activate();
+    System.Action<bool> m_Callback;
+
+    public bool authenticated { get { return m_Platform.authenticated; } }
+    public ILocalUser localUser { get { return this; } }
+    public void Authenticate(System.Action<bool> callback) { m_Callback = callback; }
+    public void ReportScore(long score, string board, System.Action<bool> callback) { m_Platform.ReportScore(score, board, callback); }
+    public void ShowLeaderboardUI() { m_Platform.ShowLeaderboardUI(); }
+
+    /// <summary>Sign-in answers now, with success.</summary>
+    public void Answer()
+    {
+        m_Platform.signInAllowed = true;
+        m_Platform.Authenticate(m_Callback);
     }
 }

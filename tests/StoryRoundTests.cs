@@ -115,7 +115,7 @@ public class StoryRoundTests
         Play.Do("set m_BGMVolumeSlider 0.5");
         float db;
         Story.Game.MainMixer.GetFloat("BGMVol", out db);
-        Assert.Equal(20f * Mathf.Log(0.5f), db, 3);
+        Assert.Equal(-6.021f, db, 3);
         Play.Do("call m_GameController ButtonSetSoundClose");
         Assert.Equal(0.5f, PlayerPrefs.GetFloat("SetBGMVol", 1f));
         Assert.Equal(1f, Time.timeScale);

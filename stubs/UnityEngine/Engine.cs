@@ -325,7 +325,7 @@ namespace UnityEngine
             if (now == wasActive) return;
             ForTree(go, g =>
             {
-                if (!g.activeSelf) return false;
+                if (!ReferenceEquals(g, go) && !g.activeSelf) return false;
                 if (now) foreach (Component c in g.m_Components.ToArray()) Enabled(c);
                 else StopCoroutines(g);
                 return true;

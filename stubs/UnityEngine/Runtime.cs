@@ -41,6 +41,7 @@ namespace UnityEngine
     public struct Touch
     {
         public Vector2 position;
+        public int fingerId;
     }
 
     /// <summary>What the host hands on: the mouse position and the keys down this frame.</summary>
