@@ -273,7 +273,7 @@ public class MainGameController : MonoBehaviour
 
         // The prefab is created at the world origin with no rotation, so its positions count as
         // world positions.
-        NewLevelGenerated = (GameObject)Instantiate(m_LoadedNewLevelPrefab, new Vector3(0f, 0f, 0f), Quaternion.Euler(0f, 0f, 0f));
+        NewLevelGenerated = Instantiate(m_LoadedNewLevelPrefab, new Vector3(0f, 0f, 0f), Quaternion.Euler(0f, 0f, 0f));
 
         ChallengeModeAController ScriptChallengeModeAController = NewLevelGenerated.GetComponent<ChallengeModeAController>();
 
@@ -319,7 +319,7 @@ public class MainGameController : MonoBehaviour
                 switch (CurrentMission)
                 {
                     case 1:
-                        NewLevelGenerated = (GameObject)Instantiate(m_LoadedNewLevelPrefab, new Vector3(0f, 0f, 0f), Quaternion.Euler(0f, 0f, 0f));
+                        NewLevelGenerated = Instantiate(m_LoadedNewLevelPrefab, new Vector3(0f, 0f, 0f), Quaternion.Euler(0f, 0f, 0f));
 
                         LevelA1Controller ScriptLevelA1Controller = NewLevelGenerated.GetComponent<LevelA1Controller>();
 
@@ -350,7 +350,7 @@ public class MainGameController : MonoBehaviour
 
                         break;
                     case 2:
-                        NewLevelGenerated = (GameObject)Instantiate(m_LoadedNewLevelPrefab, new Vector3(0f, 0f, 0f), Quaternion.Euler(0f, 0f, 0f));
+                        NewLevelGenerated = Instantiate(m_LoadedNewLevelPrefab, new Vector3(0f, 0f, 0f), Quaternion.Euler(0f, 0f, 0f));
 
                         LevelA2Controller ScriptLevelA2Controller = NewLevelGenerated.GetComponent<LevelA2Controller>();
 
@@ -378,7 +378,7 @@ public class MainGameController : MonoBehaviour
 
                         break;
 					case 3:
-						NewLevelGenerated = (GameObject)Instantiate(m_LoadedNewLevelPrefab, new Vector3(0f, 0f, 0f), Quaternion.Euler(0f, 0f, 0f));
+						NewLevelGenerated = Instantiate(m_LoadedNewLevelPrefab, new Vector3(0f, 0f, 0f), Quaternion.Euler(0f, 0f, 0f));
 
 						LevelA3Controller ScriptLevelA3Controller = NewLevelGenerated.GetComponent<LevelA3Controller>();
 

@@ -213,7 +213,7 @@ public class TikusKecil : MonoBehaviour
 		// The eating effect is created once under the mouth and reused afterwards.
 		if (newFoodEatAnim == null)
 		{
-			newFoodEatAnim = Instantiate(m_Food.GetComponent<ChallengeModeFood>().m_FoodEatAnimPrefab, m_MouseMouthPos) as GameObject;
+			newFoodEatAnim = Instantiate(m_Food.GetComponent<ChallengeModeFood>().m_FoodEatAnimPrefab, m_MouseMouthPos);
 		}
 		else
 		{
