@@ -272,8 +272,6 @@ public class GameController : MonoBehaviour
         // Wave size is level × 10; the win check in ChallengeModeMouseKill compares kills against
         // this same count, so every spawned mouse has to be killed to win.
         _ChallengeModeNumberOfMouse = GlobalGameVariables._ChallengeModeLevelNumber * 10;
-        // Assigned but not read again in this method.
-        float _TimeForAllMouseGeneration = _ChallengeModeNumberOfMouse;
         _ChallengeModeKilledMouseInfo.text = _ChallengeModeKilledMouse.ToString() + "/" + _ChallengeModeNumberOfMouse.ToString();
         // Replaying or advancing a level reuses this controller, so the previous food object is
         // destroyed before a new one is spawned.

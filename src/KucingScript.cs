@@ -18,7 +18,6 @@ public class KucingScript : MonoBehaviour {
 	void Update () {
 
 		if(m_Food != null) {
-			float DistanceToFood = Vector3.Distance(this.transform.position, m_Food.transform.position);
 			// The trigger is set every frame while a food object is assigned, so the walk
 			// animation keeps being requested until the food reference is cleared.
 			m_Animator.SetTrigger("Jalan");

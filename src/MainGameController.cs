@@ -327,7 +327,6 @@ public class MainGameController : MonoBehaviour
                         m_GameControllerScript.m_Weapons = ScriptLevelA1Controller.m_Weapons;
                         m_GameControllerScript.m_WeaponsCount = ScriptLevelA1Controller.m_WeaponsCount;
 
-                        BowoScript ScriptBowo = m_Bowo.GetComponent<BowoScript>();
                         // Each level brings its own Bowo animator controller; the Animator
                         // component stays the same.
                         m_GameControllerScript.m_BowoAnimator.runtimeAnimatorController = ScriptLevelA1Controller.m_BowoLevelAnimator;
@@ -358,7 +357,6 @@ public class MainGameController : MonoBehaviour
                         m_GameControllerScript.m_Weapons = ScriptLevelA2Controller.m_Weapons;
                         m_GameControllerScript.m_WeaponsCount = ScriptLevelA2Controller.m_WeaponsCount;
 
-                        ScriptBowo = m_Bowo.GetComponent<BowoScript>();
                         m_GameControllerScript.m_BowoAnimator.runtimeAnimatorController = ScriptLevelA2Controller.m_BowoLevelAnimator;
                         m_GameControllerScript._LevelStringCode = "A2";
                         m_GameControllerScript._NextLevelStringCode = "A3";
@@ -386,7 +384,6 @@ public class MainGameController : MonoBehaviour
 						m_GameControllerScript.m_Weapons = ScriptLevelA3Controller.m_Weapons;
 						m_GameControllerScript.m_WeaponsCount = ScriptLevelA3Controller.m_WeaponsCount;
 
-						ScriptBowo = m_Bowo.GetComponent<BowoScript>();
 						m_GameControllerScript.m_BowoAnimator.runtimeAnimatorController = ScriptLevelA3Controller.m_BowoLevelAnimator;
 						m_GameControllerScript._LevelStringCode = "A3";
 						m_GameControllerScript._NextLevelStringCode = "B1";
