@@ -48,13 +48,13 @@ public class CameraControlScript : MonoBehaviour, IPointerDownHandler, IPointerU
 
             // Offsets are relative to the drag start, not per frame: 100 px right with sensitivity
             // 0.1 adds 2 degrees of yaw.
-            float horzVertFactor = (inputPosition.x - TouchStartPosition.x) * HorzSensitivity / 5f;
-            float horzHorzFactor = (inputPosition.y - TouchStartPosition.y) * VertSensitivity / 5f;
+            float horzFactor = (inputPosition.x - TouchStartPosition.x) * HorzSensitivity / 5f;
+            float vertFactor = (inputPosition.y - TouchStartPosition.y) * VertSensitivity / 5f;
 
             Vector3 newRotation = GlobalGameVariables.m_MainGameController.m_MainCamera.transform.localEulerAngles;
-            newRotation.y = OriginalViewFinderPivotRotation.y + horzVertFactor;
+            newRotation.y = OriginalViewFinderPivotRotation.y + horzFactor;
             // Subtracted so dragging up tilts the camera up.
-            newRotation.x = OriginalViewFinderPivotRotation.x - horzHorzFactor;
+            newRotation.x = OriginalViewFinderPivotRotation.x - vertFactor;
 
             GlobalGameVariables.m_MainGameController.m_MainCamera.transform.localEulerAngles = newRotation;
             

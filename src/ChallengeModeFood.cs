@@ -25,10 +25,10 @@ public class ChallengeModeFood : MonoBehaviour {
     {
         _FoodPieceCount = m_FoodPieces.Count;
         _FoodTotalValue = 0f;
-        foreach(GameObject pice in m_FoodPieces)
+        foreach(GameObject piece in m_FoodPieces)
         {
             // Every listed piece needs a ChallengeModeFoodPiece component.
-            _FoodTotalValue += pice.GetComponent<ChallengeModeFoodPiece>().m_FoodPieceValue;
+            _FoodTotalValue += piece.GetComponent<ChallengeModeFoodPiece>().m_FoodPieceValue;
         }
         _CurrentFoodValue = _FoodTotalValue;
     }
@@ -64,7 +64,7 @@ public class ChallengeModeFood : MonoBehaviour {
     /// </summary>
     public GameObject ShowMeNewFood()
     {
-        GameObject bestPiec = null;
+        GameObject bestPiece = null;
         float highestZ = float.MinValue;
 
         foreach (GameObject child in m_FoodPieces)
@@ -73,10 +73,10 @@ public class ChallengeModeFood : MonoBehaviour {
                 if (child.transform.position.z > highestZ)
                 {
                     highestZ = child.transform.position.z;
-                    bestPiec = child;
+                    bestPiece = child;
                 }
         }
 
-        return bestPiec;
+        return bestPiece;
     }
 }
