@@ -111,8 +111,8 @@ public class LevelA2Controller : MonoBehaviour
 		GlobalGameVariables.m_MainGameController.m_BGMAudioSource.clip = GlobalGameVariables.m_GameController.m_NormalBGM;
 		GlobalGameVariables.m_MainGameController.m_BGMAudioSource.Play();
 
-		// 2 minutes, so the countdown starts at 120 seconds.
-		GlobalGameVariables.m_GameController.__TimeInSeconds = 2 * 60.0f;
+		// The countdown starts at 120 seconds.
+		GlobalGameVariables.m_GameController.__TimeInSeconds = _TIME_SECONDS;
 
 		GlobalGameVariables.m_MainGameController.m_MainCamera.transform.position = m_InitialCameraTransform.transform.position;
 		GlobalGameVariables.m_MainGameController.m_MainCamera.transform.rotation = m_InitialCameraTransform.transform.rotation;

@@ -298,7 +298,7 @@ public class MainGameController : MonoBehaviour
     public void StartNewStoryModeGame()
     {
         // The resource name is built from env and mission, so env 'A' mission 2 loads
-        // "LevelControllerA2"... actually "LevelA2Controller" from LevelController/.
+        // "LevelA2Controller" from LevelController/.
         StartCoroutine(PreparePrefabFromResource("Level" + CurrentEnv.ToString() + CurrentMission.ToString() + "Controller"));
     }
 
